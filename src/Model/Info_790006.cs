@@ -1,0 +1,9 @@
+namespace WelneDor.TransManager.Sdk.Model
+{
+    public class Info_790006
+    {
+        public int error_no { get; set; }
+
+        public string error_info { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace WelneDor.TransManager.Sdk.Model
+{
+    public class Info_790001
+    {
+    }
+}
