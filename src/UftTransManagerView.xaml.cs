@@ -44,6 +44,33 @@ namespace WelneDor.TransManager.View
             }
             catch { }
         }
+
+        /// <summary>
+        /// 插件加载时初始化
+        /// </summary>
+        private void PluginLoaded(object sender, RoutedEventArgs e)
+        {
+            ((UftTransManagerVM)DataContext).LoadedCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// 插件关闭时停止监控
+        /// </summary>
+        private void PluginUnloaded(object sender, RoutedEventArgs e)
+        {
+            ((UftTransManagerVM)DataContext).CloseCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// 用户切换UFT系统节点时刷新
+        /// </summary>
+        private void SystemNodeChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (e.RemovedItems.Count > 0 && e.AddedItems.Count > 0)
+            {
+                ((UftTransManagerVM)DataContext).SystemNodeChangedCommand.Execute(null);
+            }
+        }
     }
 
     #region 日志滚动条

@@ -1,14 +1,50 @@
 // 替身：恒生客户端框架 HSUCF.WPF.Controls 的控件（厂商框架不可得），只含本插件调用的成员
+using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 
 namespace HSUCF.WPF.Controls
 {
     /// <summary>
-    /// 树控件
+    /// 树控件：节点模板中的勾选框勾选、取消时，节点数据加入、移出 CheckedItems
     /// </summary>
     public class HsTreeView : TreeView
     {
+        public static readonly DependencyProperty CheckedItemsProperty =
+            DependencyProperty.Register("CheckedItems", typeof(IList), typeof(HsTreeView));
+
+        public HsTreeView()
+        {
+            AddHandler(ToggleButton.CheckedEvent, new RoutedEventHandler(ItemChecked));
+            AddHandler(ToggleButton.UncheckedEvent, new RoutedEventHandler(ItemUnchecked));
+        }
+
+        /// <summary>
+        /// 勾选的节点数据
+        /// </summary>
+        public IList CheckedItems
+        {
+            get { return (IList)GetValue(CheckedItemsProperty); }
+            set { SetValue(CheckedItemsProperty, value); }
+        }
+
+        private void ItemChecked(object sender, RoutedEventArgs e)
+        {
+            var item = ((FrameworkElement)e.OriginalSource).DataContext;
+            if (CheckedItems != null && !CheckedItems.Contains(item))
+            {
+                CheckedItems.Add(item);
+            }
+        }
+
+        private void ItemUnchecked(object sender, RoutedEventArgs e)
+        {
+            if (CheckedItems != null)
+            {
+                CheckedItems.Remove(((FrameworkElement)e.OriginalSource).DataContext);
+            }
+        }
     }
 
     /// <summary>
