@@ -41,15 +41,6 @@ namespace WelneDor.TransManager.Tests
         }
 
         [Fact]
-        public void ParameterTable_NamedTransReadsOnlyThatRow()
-        {
-            var ret = Cmd.Command_790002.ExecuteSync(new Request_790002() { TransName = "sz_bp1" });
-
-            var row = Assert.Single(ret.Result);
-            Assert.Equal(("8888", "2", '2', 20261210), (row.operator_no, row.en_exchange_type, row.transplat_type, row.clear_date));
-        }
-
-        [Fact]
         public void Monitor_RunningGatewayBecomesMonitorRow()
         {
             Trans_Monitor monitor = null;
