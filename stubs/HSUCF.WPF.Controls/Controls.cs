@@ -7,7 +7,7 @@ using System.Windows.Controls.Primitives;
 namespace HSUCF.WPF.Controls
 {
     /// <summary>
-    /// 树控件：节点模板中的勾选框勾选、取消时，节点数据加入、移出 CheckedItems
+    /// 树控件：节点模板中的勾选框勾选、取消时，节点数据加入、移出 CheckedItems（展开箭头不算）
     /// </summary>
     public class HsTreeView : TreeView
     {
@@ -31,6 +31,11 @@ namespace HSUCF.WPF.Controls
 
         private void ItemChecked(object sender, RoutedEventArgs e)
         {
+            //只算节点模板中的勾选框，不算展开箭头
+            if (!(e.OriginalSource is CheckBox))
+            {
+                return;
+            }
             var item = ((FrameworkElement)e.OriginalSource).DataContext;
             if (CheckedItems != null && !CheckedItems.Contains(item))
             {
@@ -40,7 +45,7 @@ namespace HSUCF.WPF.Controls
 
         private void ItemUnchecked(object sender, RoutedEventArgs e)
         {
-            if (CheckedItems != null)
+            if (CheckedItems != null && e.OriginalSource is CheckBox)
             {
                 CheckedItems.Remove(((FrameworkElement)e.OriginalSource).DataContext);
             }

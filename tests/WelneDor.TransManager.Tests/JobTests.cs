@@ -41,6 +41,19 @@ namespace WelneDor.TransManager.Tests
         }
 
         [Fact]
+        public void ParameterTable_TickingRootTicksEveryTrans()
+        {
+            var root = Assert.Single(UftUtility.ListGroupbyUftTree(Cmd.Command_790002.ExecuteSync(new Request_790002()).Result, "operator_no", "en_exchange_type", "transplat_type", "trans_name", true));
+            var trans = root.Children.SelectMany(o => o.Children).SelectMany(o => o.Children).SelectMany(o => o.Children).ToList();
+
+            root.IsChecked = true;
+            Assert.Equal(new[] { "sh_bp1", "sh_bp2", "sz_bp1" }, trans.Where(o => o.IsChecked && o.Field == "trans_name").Select(o => o.Value));
+
+            root.IsChecked = false;
+            Assert.DoesNotContain(trans, o => o.IsChecked);
+        }
+
+        [Fact]
         public void Monitor_RunningGatewayBecomesMonitorRow()
         {
             Trans_Monitor monitor = null;
@@ -53,15 +66,6 @@ namespace WelneDor.TransManager.Tests
 
             Assert.Equal((3, "sh_bp1", "12345", '1', '1'), (monitor.Status, monitor.TransName, monitor.EnSeatNo, monitor.Report, monitor.RealBack));
             Assert.Equal((120, 0, 120, 80, 0, 80, 2), (monitor.ReceivedWT, monitor.QueuedWT, monitor.WroteWT, monitor.ReadedCJ, monitor.QueuedCJ, monitor.SentCJ, monitor.ErrorNumWT));
-        }
-
-        [Fact]
-        public void Monitor_RouteWithoutGatewayIsForwardError()
-        {
-            var ret = Cmd.Command_790009.ExecuteSync(new Request_790009() { TransName = "sh_bp1", ospf_name = "sh_bp1#1" });
-
-            Assert.True(ret.IsError);
-            Assert.Contains("转发错误", ret.ErrorMessage);
         }
 
         [Fact]

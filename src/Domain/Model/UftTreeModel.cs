@@ -41,12 +41,19 @@ namespace WelneDor.Domain.Model
         }
 
         /// <summary>
-        /// 是否勾选
+        /// 是否勾选，勾选或取消时子节点随之勾选或取消
         /// </summary>
         public bool IsChecked
         {
             get { return GetValue(() => IsChecked); }
-            set { SetValue(() => IsChecked, value); }
+            set
+            {
+                SetValue(() => IsChecked, value);
+                foreach (var child in Children)
+                {
+                    child.IsChecked = value;
+                }
+            }
         }
     }
 }
