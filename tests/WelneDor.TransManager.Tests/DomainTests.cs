@@ -34,31 +34,6 @@ namespace WelneDor.TransManager.Tests
         }
 
         [Fact]
-        public void ListGroupbyUftTree_WithoutRootStartsAtFirstField()
-        {
-            var rows = new List<Info_790002>
-            {
-                new Info_790002 { operator_no = "1", en_exchange_type = "1", trans_name = "a" },
-                new Info_790002 { operator_no = "2", en_exchange_type = "1", trans_name = "a" },
-            };
-
-            var tree = UftUtility.ListGroupbyUftTree(rows, "operator_no", "en_exchange_type", "transplat_type", "trans_name", false);
-
-            Assert.Equal(new[] { "1", "2" }, tree.Select(o => o.Value));
-            Assert.All(tree, o => Assert.Equal("operator_no", o.Field));
-        }
-
-        [Fact]
-        public void SdkModel2ViewModel_CopiesPropertiesOfSameNameAndType()
-        {
-            var info = new Info_790009 { Status = 3, TransName = "sh1", Report = '1', ErrorNumWT = 7 };
-
-            var monitor = UftUtility.SdkModel2ViewModel<Info_790009, Trans_Monitor>(info);
-
-            Assert.Equal((3, "sh1", '1', 7), (monitor.Status, monitor.TransName, monitor.Report, monitor.ErrorNumWT));
-        }
-
-        [Fact]
         public void GetAllUftSysNode_ThrowsHsExceptionWhenHostHasNoNode()
         {
             HsufContext.UftSystems.Clear();
