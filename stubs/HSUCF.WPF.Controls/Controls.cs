@@ -29,25 +29,22 @@ namespace HSUCF.WPF.Controls
             set { SetValue(CheckedItemsProperty, value); }
         }
 
+        //只算节点模板中的勾选框，不算展开箭头
         private void ItemChecked(object sender, RoutedEventArgs e)
         {
-            //只算节点模板中的勾选框，不算展开箭头
-            if (!(e.OriginalSource is CheckBox))
+            var checkBox = e.OriginalSource as CheckBox;
+            if (CheckedItems != null && checkBox != null && !CheckedItems.Contains(checkBox.DataContext))
             {
-                return;
-            }
-            var item = ((FrameworkElement)e.OriginalSource).DataContext;
-            if (CheckedItems != null && !CheckedItems.Contains(item))
-            {
-                CheckedItems.Add(item);
+                CheckedItems.Add(checkBox.DataContext);
             }
         }
 
         private void ItemUnchecked(object sender, RoutedEventArgs e)
         {
-            if (CheckedItems != null && e.OriginalSource is CheckBox)
+            var checkBox = e.OriginalSource as CheckBox;
+            if (CheckedItems != null && checkBox != null)
             {
-                CheckedItems.Remove(((FrameworkElement)e.OriginalSource).DataContext);
+                CheckedItems.Remove(checkBox.DataContext);
             }
         }
     }

@@ -52,8 +52,8 @@ namespace UftServer
                 switch (functionNo)
                 {
                     case 790002:
-                        //统一报盘参数表，指定报盘名时只查该报盘
-                        return Answer(transName == "" ? transes : trans);
+                        //统一报盘参数表
+                        return Answer(transes);
                     case 850000:
                         return Answer(new[] { system });
                     case 850154:
