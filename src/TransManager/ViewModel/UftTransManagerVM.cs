@@ -369,7 +369,7 @@ namespace WelneDor.TransManager.ViewModel
                         var deployInfo = new DeployInfo();
                         deployInfo.trans_name = deploy.Attribute("trans_name").Value;
                         deployInfo.master_server = deploy.Attribute("master_server").Value;
-                        deployInfo.slave_server = deploy.Attribute("slave_server").Value;
+                        deployInfo.slave_server = (string)deploy.Attribute("slave_server");
                         if (string.IsNullOrWhiteSpace(deployInfo.trans_name))
                         {
                             throw new Exception("部署配置名称name不能为空！");
@@ -428,9 +428,10 @@ namespace WelneDor.TransManager.ViewModel
             {
                 if (System.IO.File.Exists(filePath))
                 {
-                    ServersList.Clear();
-                    TransList.Clear();
-                    DeploysList.Clear();
+                    //先读到新集合再替换，不清空工作线程正在查找的集合
+                    var serversList = new List<ServerInfo>();
+                    var transList = new List<TransInfo>();
+                    var deploysList = new List<DeployInfo>();
 
                     XElement root = XElement.Load(filePath);
                     var serversConfig = root.Element("Servers");
@@ -447,7 +448,7 @@ namespace WelneDor.TransManager.ViewModel
                             serverInfo.server_ip = server.Attribute("ip").Value;
                             serverInfo.user = server.Attribute("user").Value;
                             serverInfo.password = server.Attribute("password").Value;
-                            ServersList.Add(serverInfo);
+                            serversList.Add(serverInfo);
                         }
                     }
 
@@ -461,7 +462,7 @@ namespace WelneDor.TransManager.ViewModel
                         {
                             transInfo.note = trans.Attribute("note").Value;
                         }
-                        TransList.Add(transInfo);
+                        transList.Add(transInfo);
                     }
 
                     var deployConfig = root.Element("Deploy");
@@ -471,10 +472,12 @@ namespace WelneDor.TransManager.ViewModel
                         var deployInfo = new DeployInfo();
                         deployInfo.trans_name = deploy.Attribute("trans_name").Value;
                         deployInfo.master_server = deploy.Attribute("master_server").Value;
-                        deployInfo.slave_server = deploy.Attribute("slave_server").Value;
-                        DeploysList.Add(deployInfo);
+                        deployInfo.slave_server = (string)deploy.Attribute("slave_server");
+                        deploysList.Add(deployInfo);
                     }
-                    
+                    ServersList = serversList;
+                    TransList = transList;
+                    DeploysList = deploysList;
                     return true;
                 }
                 else
@@ -605,37 +608,37 @@ namespace WelneDor.TransManager.ViewModel
                             {
                                 if (isSlave)
                                 {
-                                    command = "source ~/.bash_profile \n cd workspace \n mkdir out 2>/dev/null \n hsserver -f {0}.xml -start mainsvr -t ar -s 1 -status 0 -c r out/start_{0}#1.out &";
+                                    command = "source ~/.bash_profile \n cd {1} \n mkdir out 2>/dev/null \n hsserver -f {0}.xml -start mainsvr -t ar -s 1 -status 0 -c r out/start_{0}#1.out &";
                                 }
                                 else
                                 {
 
-                                    command = "source ~/.bash_profile \n cd workspace \n mkdir out 2>/dev/null \n hsserver -f {0}.xml -start mainsvr -t ar -s 0 -status 0 -c r out/start_{0}#0.out &";
+                                    command = "source ~/.bash_profile \n cd {1} \n mkdir out 2>/dev/null \n hsserver -f {0}.xml -start mainsvr -t ar -s 0 -status 0 -c r out/start_{0}#0.out &";
                                 }
                             }
                             else {
                                 if (isSlave)
                                 {
-                                    command = "source ~/.bash_profile \n cd workspace \n mkdir out 2>/dev/null \n hsserver -f {0}.xml -start mainsvr -t ar -s 1 -status 0 r out/start_{0}#1.out &";
+                                    command = "source ~/.bash_profile \n cd {1} \n mkdir out 2>/dev/null \n hsserver -f {0}.xml -start mainsvr -t ar -s 1 -status 0 r out/start_{0}#1.out &";
                                 }
                                 else
                                 {
 
-                                    command = "source ~/.bash_profile \n cd workspace \n mkdir out 2>/dev/null \n hsserver -f {0}.xml -start mainsvr -t ar -s 0 -status 0 r out/start_{0}#0.out &";
+                                    command = "source ~/.bash_profile \n cd {1} \n mkdir out 2>/dev/null \n hsserver -f {0}.xml -start mainsvr -t ar -s 0 -status 0 r out/start_{0}#0.out &";
                                 }
                             }
-                            command = string.Format(command, QuoteShellArg(deployInfo.trans_name));
+                            command = string.Format(command, QuoteShellArg(deployInfo.trans_name), QuoteShellArg(serverInfo.work_dir));
                             output = ssh.CreateCommand(command,Encoding.GetEncoding("GBK"));
                             output.CommandTimeout = TimeSpan.FromSeconds(10);
                             output.Execute();
                             if (isSlave)
                             {
-                                command = @"cat workspace/out/start_{0}#1.out";
+                                command = @"cat {1}/out/start_{0}#1.out";
                             }
                             else {
-                                command = @"cat workspace/out/start_{0}#0.out";
+                                command = @"cat {1}/out/start_{0}#0.out";
                             }
-                            command = string.Format(command, QuoteShellArg(deployInfo.trans_name));
+                            command = string.Format(command, QuoteShellArg(deployInfo.trans_name), QuoteShellArg(serverInfo.work_dir));
                             output.Execute(command);      
                             if (output != null)
                             {
@@ -797,25 +800,25 @@ namespace WelneDor.TransManager.ViewModel
                             var command = "";
                             if (isSlave)
                             {
-                                command = "source ~/.bash_profile \n cd workspace \n mkdir out 2>/dev/null \n hsserver -stop {0}#mainsvr#1 -nop r out/stop_{0}#1.out";
+                                command = "source ~/.bash_profile \n cd {1} \n mkdir out 2>/dev/null \n hsserver -stop {0}#mainsvr#1 -nop r out/stop_{0}#1.out";
                             }
                             else
                             {
-                                command = "source ~/.bash_profile \n cd workspace \n mkdir out 2>/dev/null \n hsserver -stop {0}#mainsvr#0 -nop r out/stop_{0}#0.out";
+                                command = "source ~/.bash_profile \n cd {1} \n mkdir out 2>/dev/null \n hsserver -stop {0}#mainsvr#0 -nop r out/stop_{0}#0.out";
                             }
-                            command = string.Format(command, QuoteShellArg(deployInfo.trans_name));
+                            command = string.Format(command, QuoteShellArg(deployInfo.trans_name), QuoteShellArg(serverInfo.work_dir));
                             output = ssh.CreateCommand(command, Encoding.GetEncoding("GBK"));
                             output.CommandTimeout = TimeSpan.FromSeconds(5);
                             output.Execute();
                             if (isSlave)
                             {
-                                command = @"cat workspace/out/stop_{0}#1.out";
+                                command = @"cat {1}/out/stop_{0}#1.out";
                             }
                             else
                             {
-                                command = @"cat workspace/out/stop_{0}#0.out";
+                                command = @"cat {1}/out/stop_{0}#0.out";
                             }
-                            command = string.Format(command, QuoteShellArg(deployInfo.trans_name));
+                            command = string.Format(command, QuoteShellArg(deployInfo.trans_name), QuoteShellArg(serverInfo.work_dir));
                             output.Execute(command);
                             if (output != null)
                             {
@@ -874,7 +877,7 @@ namespace WelneDor.TransManager.ViewModel
                             CurrentPlugin.Dispatcher.Invoke(new Action(() =>
                             {
                                 fileLogInfo = trans_name_node + "报盘进程停止失败！" + e.Message;
-                                if (e.Message.Contains("timed out") || e.Message.Contains("超时"))
+                                if ((e.Message.Contains("timed out") || e.Message.Contains("超时")) && ssh != null && ssh.IsConnected)
                                 {
                                     //停止命令超时，查找报盘进程并强制结束
                                     output = ssh.CreateCommand(string.Format("source ~/.bash_profile \n hsserver -l | grep {0}", QuoteShellArg(trans_name)), Encoding.GetEncoding("GBK"));
@@ -895,7 +898,7 @@ namespace WelneDor.TransManager.ViewModel
                                         {
                                             var fields = Regex.Split(process, "\\s+");
                                             var pid = fields[2];
-                                            output = ssh.CreateCommand(string.Format("taskkill /f /PID {0}", pid), Encoding.GetEncoding("GBK"));
+                                            output = ssh.CreateCommand(string.Format("kill -9 {0}", QuoteShellArg(pid)), Encoding.GetEncoding("GBK"));
                                             output.Execute();
                                             output.Execute(string.Format("source ~/.bash_profile \n hsserver -l | grep {0}.xml", QuoteShellArg(trans_name)));
                                             if (output.Error != "")
