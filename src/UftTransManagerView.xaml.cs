@@ -107,11 +107,14 @@ namespace WelneDor.TransManager.View
             if (lis == null) return;
             if (newvalue)
             {
+                //集合变化事件只挂一次，再次加载时不重复挂
+                var isHooked = false;
                 lis.Loaded += (ss, ee) =>
                 {
                     var scrollviewer = WpfTreeHelper.FindChild<ScrollViewer>(lis);
-                    if (scrollviewer != null)
+                    if (scrollviewer != null && !isHooked)
                     {
+                        isHooked = true;
                         ((System.Collections.Specialized.INotifyCollectionChanged)lis.Items).CollectionChanged += (sss, eee) =>
                         {
                             scrollviewer.ScrollToEnd();

@@ -36,14 +36,14 @@ namespace WelneDor.TransManager.Sdk.Request
             StringBuilder json = new StringBuilder();
             json.Append("{");
             json.Append("\"ProgramName\":\"" + this.ProgramName + "\"");
-			json.Append("\"ExchangeType\":\"" + this.ExchangeType + "\"");
-			json.Append("\"TransName\":\"" + this.TransName + "\"");
-			json.Append("\"ReportStatus\":\"" + this.ReportStatus + "\"");
-			json.Append("\"ArbStatus\":\"" + this.ArbStatus + "\"");
-			json.Append("\"BrotherNodeName\":\"" + this.BrotherNodeName + "\"");
-			json.Append("\"LastHeartbeatTime\":\"" + this.LastHeartbeatTime + "\"");
-			json.Append("\"LastArbTime\":\"" + this.LastArbTime + "\"");
-			json.Append("\"TimeOut\":\"" + this.TimeOut + "\"");
+			json.Append(",\"ExchangeType\":\"" + this.ExchangeType + "\"");
+			json.Append(",\"TransName\":\"" + this.TransName + "\"");
+			json.Append(",\"ReportStatus\":\"" + this.ReportStatus + "\"");
+			json.Append(",\"ArbStatus\":\"" + this.ArbStatus + "\"");
+			json.Append(",\"BrotherNodeName\":\"" + this.BrotherNodeName + "\"");
+			json.Append(",\"LastHeartbeatTime\":\"" + this.LastHeartbeatTime + "\"");
+			json.Append(",\"LastArbTime\":\"" + this.LastArbTime + "\"");
+			json.Append(",\"TimeOut\":\"" + this.TimeOut + "\"");
             json.Append("}");
             return json.ToString();
         }

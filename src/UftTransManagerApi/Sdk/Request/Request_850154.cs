@@ -26,9 +26,9 @@ namespace WelneDor.TransManager.Sdk.Request
             StringBuilder json = new StringBuilder();
             json.Append("{");
             json.Append("\"TransName\":\"" + this.TransName + "\"");
-            json.Append("\"FunctionId\":\"" + this.FunctionId + "\"");
-            json.Append("\"FieldName\":\"" + this.FieldName + "\"");
-            json.Append("\"PositionInt\":\"" + this.PositionInt + "\"");
+            json.Append(",\"FunctionId\":\"" + this.FunctionId + "\"");
+            json.Append(",\"FieldName\":\"" + this.FieldName + "\"");
+            json.Append(",\"PositionInt\":\"" + this.PositionInt + "\"");
             json.Append("}");
             return json.ToString();
         }

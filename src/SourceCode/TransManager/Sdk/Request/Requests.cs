@@ -32,7 +32,7 @@ namespace WelneDor.TransManager.Sdk.Request
             StringBuilder sb = new StringBuilder();
             sb.Append("{");
             sb.Append(String.Format("\"{0}\":\"{1}\"", "TransName", TransName));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "FunctionId", FunctionId));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "FunctionId", FunctionId));
             sb.Append("}");
 
             return sb.ToString();
@@ -137,27 +137,27 @@ namespace WelneDor.TransManager.Sdk.Request
             StringBuilder sb = new StringBuilder();
             sb.Append("{");
             sb.Append(String.Format("\"{0}\":\"{1}\"", "TransName", TransName));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "ActionIn", ActionIn));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "BusinessNum", BusinessNum));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "EnBusinessNum", EnBusinessNum));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "EnConfirmNum", EnConfirmNum));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "ConfirmNum", ConfirmNum));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "OrderNum", OrderNum));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "PubdataNum", PubdataNum));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "ClearDate", ClearDate));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "MenuId", MenuId));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "EnExchangeType", EnExchangeType));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "TransConfig", TransConfig));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "ReportStatus", ReportStatus));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "OtherConfig", OtherConfig));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "EnSeatNo", EnSeatNo));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "LoginPbu", LoginPbu));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "EnStockType", EnStockType));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "EnBranchNo", EnBranchNo));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "TransplatType", TransplatType));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "SysnodeId", SysnodeId));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "QueueType", QueueType));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "OtherConfig1", OtherConfig1));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "ActionIn", ActionIn));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "BusinessNum", BusinessNum));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "EnBusinessNum", EnBusinessNum));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "EnConfirmNum", EnConfirmNum));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "ConfirmNum", ConfirmNum));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "OrderNum", OrderNum));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "PubdataNum", PubdataNum));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "ClearDate", ClearDate));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "MenuId", MenuId));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "EnExchangeType", EnExchangeType));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "TransConfig", TransConfig));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "ReportStatus", ReportStatus));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "OtherConfig", OtherConfig));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "EnSeatNo", EnSeatNo));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "LoginPbu", LoginPbu));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "EnStockType", EnStockType));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "EnBranchNo", EnBranchNo));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "TransplatType", TransplatType));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "SysnodeId", SysnodeId));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "QueueType", QueueType));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "OtherConfig1", OtherConfig1));
             sb.Append("}");
             return sb.ToString();
         }
@@ -259,12 +259,12 @@ namespace WelneDor.TransManager.Sdk.Request
             sb.Append("{");
 
             sb.Append(String.Format("\"{0}\":\"{1}\"", "BranchNo", BranchNo));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "TransplatType", TransplatType));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "TransplatType", TransplatType));
 
 
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "Status", Status));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "InitDate", InitDate));
-            sb.Append(String.Format("\"{0}\":\"{1}\"", "TransName", TransName));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "Status", Status));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "InitDate", InitDate));
+            sb.Append(String.Format(",\"{0}\":\"{1}\"", "TransName", TransName));
 
             sb.Append("}");
 
