@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using HSUCF.Communication;
 using HSUF.Wpf.Core.Sdk;
 
 namespace WelneDor.TransManager.Sdk.Request
@@ -31,25 +32,25 @@ namespace WelneDor.TransManager.Sdk.Request
 
         public void InitParams(HSUCF.Communication.IT2Packer packer)
         {
-            packer.AddField("tbl_wtqr", (sbyte)83, 255, TblWtqr);
-			packer.AddField("cj", (sbyte)83, 255, Cj);
-			packer.AddField("init_date", (sbyte)73, InitDate);
-			packer.AddField("tbl_cj", (sbyte)83, 255, TblCj);
-			packer.AddField("queue_type", (sbyte)73, QueueType);
-			packer.AddField("wt", (sbyte)83, 255, Wt);
-			packer.AddField("pwd", (sbyte)83, 255, Pwd);
-			packer.AddField("exchange_type", (sbyte)83, 4, ExchangeType);
-			packer.AddField("tbl_pub", (sbyte)83, 255, TblPub);
-			packer.AddField("tbl_jgflag", (sbyte)83, 255, TblJgflag);
-			packer.AddField("user_name", (sbyte)83, 64, UserName);
-			packer.AddField("trade_dll", (sbyte)83, 255, TradeDll);
-			packer.AddField("trans_name", (sbyte)83, 60, TransName);
-			packer.AddField("wtqr", (sbyte)83, 255, Wtqr);
-			packer.AddField("data_source", (sbyte)83, 255, DataSource);
-			packer.AddField("hq", (sbyte)83, 255, Hq);
-			packer.AddField("tbl_wt", (sbyte)83, 255, TblWt);
-			packer.AddField("transplat_type", (sbyte)67, TransplatType);
-			packer.AddField("clear_time", (sbyte)83, 255, ClearTime);
+            packer.AddField("tbl_wtqr", T2Type.VarChar, 255, TblWtqr);
+			packer.AddField("cj", T2Type.VarChar, 255, Cj);
+			packer.AddField("init_date", T2Type.Int, InitDate);
+			packer.AddField("tbl_cj", T2Type.VarChar, 255, TblCj);
+			packer.AddField("queue_type", T2Type.Int, QueueType);
+			packer.AddField("wt", T2Type.VarChar, 255, Wt);
+			packer.AddField("pwd", T2Type.VarChar, 255, Pwd);
+			packer.AddField("exchange_type", T2Type.VarChar, 4, ExchangeType);
+			packer.AddField("tbl_pub", T2Type.VarChar, 255, TblPub);
+			packer.AddField("tbl_jgflag", T2Type.VarChar, 255, TblJgflag);
+			packer.AddField("user_name", T2Type.VarChar, 64, UserName);
+			packer.AddField("trade_dll", T2Type.VarChar, 255, TradeDll);
+			packer.AddField("trans_name", T2Type.VarChar, 60, TransName);
+			packer.AddField("wtqr", T2Type.VarChar, 255, Wtqr);
+			packer.AddField("data_source", T2Type.VarChar, 255, DataSource);
+			packer.AddField("hq", T2Type.VarChar, 255, Hq);
+			packer.AddField("tbl_wt", T2Type.VarChar, 255, TblWt);
+			packer.AddField("transplat_type", T2Type.Char, TransplatType);
+			packer.AddField("clear_time", T2Type.VarChar, 255, ClearTime);
         }
 
         public override string ToString()

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using HSUCF.Communication;
 using HSUF.Wpf.Core.Sdk;
 
 namespace WelneDor.TransManager.Sdk.Request
@@ -13,7 +14,7 @@ namespace WelneDor.TransManager.Sdk.Request
 
         public void InitParams(HSUCF.Communication.IT2Packer packer)
         {
-            packer.AddField("trans_name", (sbyte)83, 60, TransName);
+            packer.AddField("trans_name", T2Type.VarChar, 60, TransName);
         }
 
         public override string ToString()

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using HSUCF.Communication;
 using HSUF.Wpf.Core.Sdk;
 
 namespace WelneDor.TransManager.Sdk.Request
@@ -20,15 +21,15 @@ namespace WelneDor.TransManager.Sdk.Request
 
         public void InitParams(HSUCF.Communication.IT2Packer packer)
         {
-            packer.AddField("program_name", (sbyte)83, 64, ProgramName);
-			packer.AddField("exchange_type", (sbyte)83, 4, ExchangeType);
-			packer.AddField("trans_name", (sbyte)83, 60, TransName);
-			packer.AddField("report_status", (sbyte)67, ReportStatus);
-			packer.AddField("arb_status", (sbyte)67, ArbStatus);
-			packer.AddField("brother_node_name", (sbyte)83, 255, BrotherNodeName);
-			packer.AddField("last_heartbeat_time", (sbyte)73, LastHeartbeatTime);
-			packer.AddField("last_arb_time", (sbyte)73, LastArbTime);
-			packer.AddField("time_out", (sbyte)73, TimeOut);
+            packer.AddField("program_name", T2Type.VarChar, 64, ProgramName);
+			packer.AddField("exchange_type", T2Type.VarChar, 4, ExchangeType);
+			packer.AddField("trans_name", T2Type.VarChar, 60, TransName);
+			packer.AddField("report_status", T2Type.Char, ReportStatus);
+			packer.AddField("arb_status", T2Type.Char, ArbStatus);
+			packer.AddField("brother_node_name", T2Type.VarChar, 255, BrotherNodeName);
+			packer.AddField("last_heartbeat_time", T2Type.Int, LastHeartbeatTime);
+			packer.AddField("last_arb_time", T2Type.Int, LastArbTime);
+			packer.AddField("time_out", T2Type.Int, TimeOut);
         }
 
         public override string ToString()

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using HSUCF.Communication;
 using HSUF.Wpf.Core.Sdk;
 
 namespace WelneDor.TransManager.Sdk.Request
@@ -15,10 +16,10 @@ namespace WelneDor.TransManager.Sdk.Request
 
         public void InitParams(HSUCF.Communication.IT2Packer packer)
         {
-            packer.AddField("trans_name", (sbyte)83, 60, TransName);
-            packer.AddField("function_id", (sbyte)73, FunctionId);
-            packer.AddField("field_name", (sbyte)83, 255, FieldName);
-            packer.AddField("position_int", (sbyte)73, PositionInt);
+            packer.AddField("trans_name", T2Type.VarChar, 60, TransName);
+            packer.AddField("function_id", T2Type.Int, FunctionId);
+            packer.AddField("field_name", T2Type.VarChar, 255, FieldName);
+            packer.AddField("position_int", T2Type.Int, PositionInt);
         }
 
         public override string ToString()
