@@ -18,7 +18,7 @@ namespace WelneDor.TransManager.Sdk.Command
             this.apiHandle = apiHandle;
         }
 
-        #region 委托队列查询(790002)
+        #region 统一报盘参数表查询(790002)
         public IWorkCommand<Request_790002, List<Info_790002>> Command_790002
         {
             get
@@ -46,7 +46,7 @@ namespace WelneDor.TransManager.Sdk.Command
         }
         #endregion
 
-        #region 委托队列详情查询(790001)
+        #region 更新清库日期(790001)
         public IWorkCommand<Request_790001, Info_790001> Command_790001
         {
             get
@@ -74,7 +74,7 @@ namespace WelneDor.TransManager.Sdk.Command
         }
         #endregion
 
-        #region 获取业务配置参数(85000)
+        #region 获取业务配置参数(850000)
         public IWorkCommand<Request_850000, Info_850000> Command_850000
         {
             get
@@ -88,7 +88,7 @@ namespace WelneDor.TransManager.Sdk.Command
         }
         #endregion
 
-        #region 启动合作方(790008)
+        #region 报盘清库(790008)
         public IWorkCommand<Request_790008, Info_790008> Command_790008
         {
             get
@@ -105,7 +105,7 @@ namespace WelneDor.TransManager.Sdk.Command
         }
         #endregion
 
-        #region 关闭合作方(790006)
+        #region 启动报盘服务(790006)
         public IWorkCommand<Request_790006, Info_790006> Command_790006
         {
             get
@@ -122,7 +122,7 @@ namespace WelneDor.TransManager.Sdk.Command
         }
         #endregion
 
-        #region 重启合作方(790009)
+        #region 查询报盘状态(790009)
         public IWorkCommand<Request_790009, Info_790009> Command_790009
         {
             get
@@ -139,7 +139,7 @@ namespace WelneDor.TransManager.Sdk.Command
         }
         #endregion
 
-        #region 监控查询(790007)
+        #region 停止报盘服务(790007)
         public IWorkCommand<Request_790007, List<Info_790007>> Command_790007
         {
             get

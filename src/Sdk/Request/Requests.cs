@@ -53,7 +53,7 @@ namespace WelneDor.TransManager.Sdk.Request
 
     public class Request_790007 : IRequest<Response_790007>
     {
-        #region IRequest<Request_790007> 成员
+        #region IRequest<Response_790007> 成员
 
         public int FunctionNo
         {
@@ -94,7 +94,7 @@ namespace WelneDor.TransManager.Sdk.Request
 
     public class Request_790001 : IRequest<Response_790001>
     {
-        #region IRequest<Request_790001> 成员
+        #region IRequest<Response_790001> 成员
 
         public int FunctionNo
         {
