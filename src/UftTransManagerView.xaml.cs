@@ -101,7 +101,6 @@ namespace WelneDor.TransManager.View
         /// <param name="e"></param>
         static void OnIsEnabledChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var oldvalue = (bool)e.OldValue;
             var newvalue = (bool)d.GetValue(IsEnabledProperty);
             var lis = d as ItemsControl;
             if (lis == null) return;
@@ -129,10 +128,10 @@ namespace WelneDor.TransManager.View
     {
         public static T FindChild<T>(DependencyObject node) where T : DependencyObject
         {
-            if (node == null) return (T)null;
-            T ret = (T)null;
-            var icou = VisualTreeHelper.GetChildrenCount(node);
-            for (int i = 0; i < icou; i++)
+            if (node == null) return null;
+            T ret = null;
+            var childCount = VisualTreeHelper.GetChildrenCount(node);
+            for (int i = 0; i < childCount; i++)
             {
                 var item = VisualTreeHelper.GetChild(node, i);
                 if (item is T)
